@@ -1,0 +1,12 @@
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+public enum RectangleEdgeFilter
+{
+	None = 0,
+	TopLeft = 1,
+	TopRight = 2,
+	BottomLeft = 4,
+	BottomRight = 8,
+	All = 15
+}
