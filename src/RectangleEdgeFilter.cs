@@ -8,5 +8,7 @@ public enum RectangleEdgeFilter
 	TopRight = 2,
 	BottomLeft = 4,
 	BottomRight = 8,
+	TopAll = TopLeft | TopRight,
+	BottomAll = BottomLeft | BottomRight,
 	All = 15
 }

@@ -565,6 +565,7 @@ namespace CustomCalendarControls
             // format the same Gregorian day; right-to-left is taken from each culture.
             EngformatProvider = new MonthCalendarFormatProvider(new System.Globalization.CultureInfo("en-US"), this.EngCalendar, new System.Globalization.CultureInfo("en-US").TextInfo.IsRightToLeft) { MonthCalendar = this };
             HebformatProvider = new MonthCalendarFormatProvider(new System.Globalization.CultureInfo("he-IL"), this.EngCalendar, new System.Globalization.CultureInfo("he-IL").TextInfo.IsRightToLeft) { MonthCalendar = this };
+            InitializeComponent();
         }
         public override void FinshNew()
         {

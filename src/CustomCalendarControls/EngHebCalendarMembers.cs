@@ -60,7 +60,7 @@ namespace CustomCalendarControls
             this.ColorTable.DayActiveTodayCircleBorder = System.Drawing.Color.Empty;
             this.ColorTable.DayHeaderTextEng = System.Drawing.Color.Black;
             this.NonWorkDays = CustomCalendarControls.CalendarDayOfWeek.Saturday | CustomCalendarControls.CalendarDayOfWeek.Sunday;
-            this.SelectionMode = System.Windows.Forms.MonthCalendarSelectionMode.Day;
+            this.SelectionMode = CustomCalendarControls.MonthCalendarSelectionMode.Day;
             this.ResumeLayout(false);
         }
     }

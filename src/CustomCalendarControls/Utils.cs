@@ -46,4 +46,29 @@ namespace CustomCalendarControls
 		Month,
 		Manual
 	}
+
+	/// <summary>
+	/// The days of the week, as flags so that several can be combined.
+	/// </summary>
+	[System.Flags]
+	public enum CalendarDayOfWeek
+	{
+		None = 0,
+		Monday = 1,
+		Tuesday = 2,
+		Wednesday = 4,
+		Thursday = 8,
+		Friday = 16,
+		Saturday = 32,
+		Sunday = 64
+	}
+
+	/// <summary>
+	/// The state of a navigation arrow: normal, or under the pointer.
+	/// </summary>
+	public enum MonthCalendarButtonState
+	{
+		Normal,
+		Active
+	}
 }
