@@ -129,6 +129,46 @@ namespace CustomCalendarControls.Tests
             Assert.True(day.Selected);
         }
 
+        [Fact]
+        public void DayCellsOfTishrei5786ShowTheFestivalsAndReadings()
+        {
+            EngHebCalendar calendar = Ui.NewCalendar();
+            calendar.UseMonthHeb = true;
+            Func<int, int, EngHebMonthCalendarDay> day = (month, dayOfMonth) =>
+            {
+                calendar.SelectionStart = new DateTime(2025, month, dayOfMonth);
+                calendar.EnsureSeletedDateIsVisible();
+                return Ui.Month(calendar).Days.Cast<EngHebMonthCalendarDay>().Single(d => d.Date == calendar.SelectionStart);
+            };
+
+            Assert.Equal("Rosh Hashana", day(9, 23).YomTov());
+            Assert.Equal("1 Tishrei", day(9, 23).HebDay());
+            Assert.Equal("Fast of Gedalyah", day(9, 25).YomTov());
+            Assert.Equal("Yom Kippur", day(10, 2).YomTov());
+            Assert.Equal("Succos", day(10, 7).YomTov());
+            Assert.Equal("Chol Hamoed", day(10, 9).YomTov());
+            Assert.Equal("Shabbos Chol Hamoed", day(10, 11).Parsha());
+            Assert.Equal("Shemini Atzeres", day(10, 14).YomTov());
+            Assert.Equal("Simchas Torah", day(10, 15).YomTov());
+            Assert.Equal("Bereshis", day(10, 18).Parsha());
+
+            calendar.UseIsraelYomTovParsha = true;
+            Assert.Contains("Simchas Torah", day(10, 14).YomTov());
+            Assert.Equal("", day(10, 15).YomTov());
+            calendar.UseHebrewNamesYomTovParsha = true;
+            Assert.Equal("יום כיפור", day(10, 2).YomTov());
+            Assert.Equal("בראשית", day(10, 18).Parsha());
+
+            calendar.UseHebrewNamesYomTovParsha = false;
+            DateTime yomHaShoah = new DateTime(2026, 4, 14);
+            calendar.SelectionStart = yomHaShoah;
+            calendar.EnsureSeletedDateIsVisible();
+            Func<string> yomTov = () => Ui.Month(calendar).Days.Cast<EngHebMonthCalendarDay>().Single(d => d.Date == yomHaShoah).YomTov();
+            Assert.Equal("", yomTov());
+            calendar.useModernHolidays = true;
+            Assert.Equal("Yom HaShoah", yomTov());
+        }
+
         [Theory]
         [InlineData(MonthCalendarSelectionMode.Day, "2026-12-16", "2026-12-16")]
         [InlineData(MonthCalendarSelectionMode.WorkWeek, "2026-12-14", "2026-12-18")]
