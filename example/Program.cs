@@ -29,8 +29,10 @@ namespace Example
         private static void SetDayDraw(object sender, DrawDayEventArgs e)
         {
             if (e.Date.Day == 10)
+            {
                 e.UserText = "Dentist at 10, then a long walk in the park with the whole family";
                 e.UserTextColor = Color.DarkGreen;
+            }
             if (e.Date.Day == 20)
             {
                 e.UserText = "Pay rent";

@@ -259,6 +259,47 @@ namespace CustomCalendarControls.Tests
         }
 
         [Fact]
+        public void RemovingEmptyRowsFitsTheRowsAndPutsTheFooterUnderTheLast()
+        {
+            EngHebCalendar calendar = Ui.NewCalendar();
+            calendar.SelectionStart = new DateTime(2026, 12, 15);
+            calendar.EnsureSeletedDateIsVisible();
+            Rectangle title = Ui.Month(calendar).TitleBounds;
+            Action<int> arrow = steps =>
+            {
+                for (int i = 0; i < Math.Abs(steps); i++)
+                {
+                    Ui.Click(calendar, new Point(steps > 0 ? title.Right - 5 : title.X + 5, title.Y + title.Height / 2));
+                    Ui.Paint(calendar);
+                }
+            };
+            Action<string, string> shows = (first, last) =>
+            {
+                MonthCalendarDay[] days = Ui.Month(calendar).Days;
+                Rectangle footer = Ui.Field<Rectangle>(calendar, "footerRect");
+                Assert.Equal(DateTime.Parse(first, CultureInfo.InvariantCulture), days.First().Date);
+                Assert.Equal(DateTime.Parse(last, CultureInfo.InvariantCulture), days.Last().Date);
+                Assert.Equal(days.Last().Bounds.Bottom, footer.Top);
+                Assert.Equal(calendar.Height - 1, footer.Bottom);
+                Assert.True(footer.Contains(calendar.TodayButton.Bounds));
+                foreach (MonthCalendarDay day in new[] { days[6], days[days.Length - 7] })
+                {
+                    Ui.Click(calendar, Ui.Center(day.Bounds));
+                    Assert.Equal(day.Date, calendar.SelectionStart);
+                }
+            };
+
+            calendar.useRemoveEmptyRows = true;
+            shows("2026-11-29", "2027-01-02");
+            arrow(5);
+            shows("2027-04-25", "2027-06-05");
+            int height = calendar.Height;
+            arrow(-1);
+            shows("2027-03-28", "2027-05-01");
+            Assert.True(calendar.Height < height);
+        }
+
+        [Fact]
         public void SettingsLayTheCalendarOutAgain()
         {
             EngHebCalendar calendar = Ui.NewCalendar();

@@ -789,8 +789,9 @@ namespace CustomCalendarControls
             // The width is either seven day columns or the long sample title, whichever is wider,
             // plus the week-number column.
             monthWidth = weekNumberWidth + Math.Max(dayWidth * 7, titleSize.Width)+1;
-            // DaysRows is used only when empty rows are removed, and it must be set to the row
-            // count of the month shown; otherwise six rows are always reserved.
+            // DaysRows is used only when empty rows are removed, and the month built here sets it
+            // to its row count; otherwise six rows are always reserved.
+            UpdateMonths();
             if (useRemoveEmptyRows)
                 monthHeight = headerHeight + dayNameHeight + dayHeight * DaysRows + 1;
             else
@@ -809,7 +810,6 @@ namespace CustomCalendarControls
 
             Height = monthHeight * calendarDimensionsField.Height + (showFooterField ? footerHeight : 0);
             Width = monthWidth * calendarDimensionsField.Width;
-            UpdateMonths();
             // inUpdate is cleared before Refresh, so a resize set off by painting can measure
             // again.
             inUpdate = false;
@@ -832,9 +832,8 @@ namespace CustomCalendarControls
             int maxheight = Math.Max(Eng.Height, Heb.Height);
             int TextWidth = Eng.Width + Heb.Width;
             footerHeight = maxheight + 10;
-            // Uses the Height in place before CalculateSize sets the new one, so the rectangle can
-            // lag by one layout pass.
-            footerRect = new Rectangle(1, Height - footerHeight - 1, Width - 2, footerHeight);
+            // Placed under the months, at the Height that CalculateSize is about to set.
+            footerRect = new Rectangle(1, monthHeight * calendarDimensionsField.Height - 1, Width - 2, footerHeight);
             // Runs from CalculateSize before FinshNew has made the button, so only the footer size
             // is set then.
             if (this.TodayButton == null)
