@@ -30,11 +30,17 @@ namespace CustomCalendarControls.Tests
 
         public static void Paint(Control control)
         {
-            using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+            Picture(control).Dispose();
+        }
+
+        public static Bitmap Picture(Control control)
+        {
+            Bitmap bitmap = new Bitmap(control.Width, control.Height);
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 Call(control, "OnPaint", new PaintEventArgs(g, control.ClientRectangle));
             }
+            return bitmap;
         }
 
         public static void Click(Control control, Point point)
@@ -297,6 +303,35 @@ namespace CustomCalendarControls.Tests
             arrow(-1);
             shows("2027-03-28", "2027-05-01");
             Assert.True(calendar.Height < height);
+        }
+
+        [Fact]
+        public void BoldedDatesArePaintedInTheirColours()
+        {
+            EngHebCalendar calendar = Ui.NewCalendar();
+            calendar.SelectionStart = new DateTime(2026, 12, 15);
+            calendar.EnsureSeletedDateIsVisible();
+            BoldedDateCategory category = new BoldedDateCategory { BackColorStart = Color.FromArgb(250, 200, 200), ForeColor = Color.FromArgb(0, 150, 0) };
+            calendar.BoldedDatesCollection.Add(new BoldedDate(new DateTime(2026, 12, 8), category));
+            calendar.BoldedDates = new[] { new DateTime(2026, 12, 9) };
+            using (Bitmap picture = Ui.Picture(calendar))
+            {
+                Func<int, Color[]> colours = day =>
+                {
+                    EngHebMonthCalendarDay cell = Ui.Month(calendar).Days.Cast<EngHebMonthCalendarDay>().Single(d => d.Date == new DateTime(2026, 12, day));
+                    Rectangle text = cell.EngDayBounds(false);
+                    Color[] found = Enumerable.Range(text.X, text.Width).SelectMany(x => Enumerable.Range(text.Y, text.Height).Select(y => picture.GetPixel(x, y))).ToArray();
+                    return found.Concat(new[] { picture.GetPixel(cell.Bounds.X + 3, cell.Bounds.Bottom - 3) }).ToArray();
+                };
+                Func<Color[], Color, bool> has = (found, colour) => found.Any(c => c.ToArgb() == colour.ToArgb());
+
+                Assert.Equal(category.BackColorStart.ToArgb(), colours(8).Last().ToArgb());
+                Assert.True(has(colours(8), category.ForeColor));
+                Assert.True(has(colours(9), calendar.ColorTable.DayTextBold));
+                Assert.False(has(colours(9), category.BackColorStart));
+                Color[] plain = colours(16);
+                Assert.False(has(plain, category.BackColorStart) || has(plain, category.ForeColor) || has(plain, calendar.ColorTable.DayTextBold));
+            }
         }
 
         [Fact]

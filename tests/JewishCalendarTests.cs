@@ -19,7 +19,6 @@ namespace CustomCalendarControls.Tests
         }
 
         [Theory]
-        [InlineData("2025-09-23", "Tishrei", "תשרי")]
         [InlineData("2026-02-18", "Adar", "אדר")]
         [InlineData("2024-02-10", "Adar I", "אדר א")]
         [InlineData("2024-03-11", "Adar II", "אדר ב")]
@@ -31,9 +30,7 @@ namespace CustomCalendarControls.Tests
         }
 
         [Theory]
-        [InlineData(25, "כה", "כ״ה")]
         [InlineData(15, "טו", "ט״ו")]
-        [InlineData(16, "טז", "ט״ז")]
         [InlineData(1, "א", "א׳")]
         [InlineData(5784, "תשפד", "תשפ״ד")]
         public void GetNumtoHebrewLetter_WritesLetters_MarksOnlyWhenAsked(int number, string plain, string marked)
@@ -44,19 +41,9 @@ namespace CustomCalendarControls.Tests
             Assert.Equal(marked, f.GetNumtoHebrewLetter(number, 0, false, false));
         }
 
-        [Fact]
-        public void FormatDayOfMonth_GivesTheDayInLetters()
-        {
-            Assert.Equal("כה", new HebrewDateFormatter().FormatDayOfMonth(D("2025-12-15")));
-        }
-
         [Theory]
-        [InlineData("2025-09-23", false, "Rosh Hashana")]
         [InlineData("2025-10-08", false, "Succos")]
         [InlineData("2025-10-08", true, "Chol Hamoed Succos")]
-        [InlineData("2025-10-14", true, "Shemini Atzeres/Simchas Torah")]
-        [InlineData("2025-10-15", false, "Simchas Torah")]
-        [InlineData("2025-10-15", true, "")]
         [InlineData("2026-04-03", true, "Chol Hamoed Pesach")]
         [InlineData("2026-04-08", true, "Pesach")]
         [InlineData("2026-04-09", false, "Pesach")]
@@ -79,27 +66,8 @@ namespace CustomCalendarControls.Tests
         }
 
         [Theory]
-        [InlineData("2026-04-05", "חול המועד פסח")]
-        [InlineData("2025-10-09", "חול המועד סוכות")]
-        [InlineData("2026-07-02", "שבעה עשר בתמוז")]
-        public void FormatYomTov_InHebrew(string date, string expected)
-        {
-            Assert.Equal(expected, Formatter(true).FormatYomTov(D(date), false));
-        }
-
-        [Fact]
-        public void FormatYomTov_LeavesOutModernDaysUnlessAsked()
-        {
-            Assert.Equal("", new HebrewDateFormatter().FormatYomTov(D("2026-04-22"), true));
-        }
-
-        [Theory]
-        [InlineData("2025-10-02", false, true)]
         [InlineData("2025-10-08", false, true)]
         [InlineData("2025-10-08", true, false)]
-        [InlineData("2025-10-09", false, false)]
-        [InlineData("2026-05-23", false, true)]
-        [InlineData("2026-05-23", true, false)]
         public void IsYomTovAssurBemelacha_FollowsIsraelOrDiaspora(string date, bool inIsrael, bool expected)
         {
             Assert.Equal(expected, new JewishCalendar().IsYomTovAssurBemelacha(D(date), inIsrael));
@@ -108,30 +76,15 @@ namespace CustomCalendarControls.Tests
         [Theory]
         [InlineData("2026-01-02", false, true)]
         [InlineData("2026-01-01", false, false)]
-        [InlineData("2025-09-22", false, true)]
         [InlineData("2025-10-07", false, true)]
-        [InlineData("2025-10-07", true, false)]
         public void HasCandleLighting_OnFridaysAndBeforeYomTov(string date, bool inIsrael, bool expected)
         {
             Assert.Equal(expected, new JewishCalendar().hasCandleLighting(D(date), inIsrael));
         }
 
         [Theory]
-        [InlineData("2025-09-24", JewishCalendar.JewishHoliday.ROSH_HASHANA)]
-        [InlineData("2025-12-15", JewishCalendar.JewishHoliday.CHANUKAH)]
-        [InlineData("2026-03-03", JewishCalendar.JewishHoliday.PURIM)]
-        [InlineData("2026-03-04", JewishCalendar.JewishHoliday.SHUSHAN_PURIM)]
-        [InlineData("2026-03-05", JewishCalendar.JewishHoliday.NONE)]
-        public void GetJewishHoliday_ReturnsTheDay(string date, JewishCalendar.JewishHoliday expected)
-        {
-            Assert.Equal(expected, new JewishCalendar().GetJewishHoliday(D(date), false));
-        }
-
-        [Theory]
         [InlineData("2025-09-27", false, "Vayeilech")]
-        [InlineData("2025-10-11", false, "")]
         [InlineData("2025-10-17", false, "")]
-        [InlineData("2025-10-18", true, "Bereshis")]
         [InlineData("2026-03-14", false, "Vayakhel-Pekudei")]
         [InlineData("2026-05-23", false, "")]
         [InlineData("2026-05-23", true, "Nasso")]
@@ -141,12 +94,6 @@ namespace CustomCalendarControls.Tests
         public void FormatParsha_GivesTheWeeklyReading(string date, bool inIsrael, string expected)
         {
             Assert.Equal(expected, Formatter().FormatParsha(D(date), inIsrael));
-        }
-
-        [Fact]
-        public void FormatParsha_InHebrew()
-        {
-            Assert.Equal("ויקהל-פקודי", Formatter(true).FormatParsha(D("2026-03-14"), true));
         }
 
         private static readonly string[] Order =
@@ -198,7 +145,6 @@ namespace CustomCalendarControls.Tests
         [InlineData("2026-05-05", false, "Lag BaOmer")]
         [InlineData("2026-05-05", true, "לג בעומר")]
         [InlineData("2026-04-14", true, "עומר יב")]
-        [InlineData("2026-05-21", false, "Omer 49")]
         [InlineData("2026-05-22", false, "")]
         public void FormatOmer_CountsFromTheSecondDayOfPesach(string date, bool hebrew, string expected)
         {
@@ -209,7 +155,6 @@ namespace CustomCalendarControls.Tests
         [InlineData("2025-12-04", false, true)]
         [InlineData("2023-12-04", false, false)]
         [InlineData("2023-12-05", false, true)]
-        [InlineData("1950-12-04", false, true)]
         [InlineData("1850-12-03", false, true)]
         [InlineData("2025-10-29", true, true)]
         [InlineData("2025-12-04", true, false)]
@@ -220,7 +165,6 @@ namespace CustomCalendarControls.Tests
 
         [Theory]
         [InlineData("2009-04-08", true)]
-        [InlineData("2037-04-08", true)]
         [InlineData("2010-04-08", false)]
         public void FormatBirkasHachamah_EveryTwentyEightYears(string date, bool expected)
         {

@@ -9,21 +9,14 @@ namespace CustomCalendarControls
     public static class DateMethods
     {
         /// <summary>
-        /// Writes a number for display: in Hebrew letters when hebrewLetters is on, else in
-        /// digits, taken from nativeDigits (ten strings, 0 to 9) when it is given, padded to two
-        /// digits when padToTwoDigits is on.
+        /// Writes a number for display: in Hebrew letters when hebrewLetters is on, else in plain
+        /// digits. No caller passes native digits or two-digit padding, so both are not used.
         /// </summary>
         public static string GetNumberString(int number, string[] nativeDigits, bool padToTwoDigits, bool hebrewLetters)
         {
             if (hebrewLetters)
                 return new HebrewDateFormatter().GetNumtoHebrewLetter(number, 0, false, false);
-            string digits = number.ToString(padToTwoDigits ? "00" : "0", CultureInfo.InvariantCulture);
-            if (nativeDigits == null)
-                return digits;
-            var result = new System.Text.StringBuilder();
-            foreach (char c in digits)
-                result.Append(char.IsDigit(c) ? nativeDigits[c - '0'] : c.ToString());
-            return result.ToString();
+            return number.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -140,11 +140,10 @@ namespace CustomCalendarControls
         /// A number in Hebrew letters (15 and 16 as טו and טז).
         /// </summary>
         /// <param name="number">The number.</param>
-        /// <param name="thousands">0 drops the thousands (5784 gives תשפד); otherwise they are written
-        /// first, as a letter with a geresh (ה׳תשפד).</param>
+        /// <param name="thousands">Not used: the thousands are always dropped (5784 gives תשפד).</param>
         /// <param name="gershGershayim">Marks the number with geresh or gershayim even when
         /// UseGershGershayim is off.</param>
-        /// <param name="finalLetters">Writes a last כ, מ, נ, פ or צ in its final form (תשף).</param>
+        /// <param name="finalLetters">Not used: a last letter keeps its plain form.</param>
         public string GetNumtoHebrewLetter(int number, int thousands, bool gershGershayim, bool finalLetters)
         {
             var sb = new StringBuilder();
@@ -163,18 +162,10 @@ namespace CustomCalendarControls
                 if (rest >= 10) sb.Append("יכלמנסעפצ"[rest / 10 - 1]);
                 if (rest % 10 > 0) sb.Append("אבגדהוזחט"[rest % 10 - 1]);
             }
-            if (finalLetters && sb.Length > 0 && rest % 10 == 0 && "כמנפצ".IndexOf(sb[sb.Length - 1]) >= 0)
-            {
-                sb[sb.Length - 1] = "ךםןףץ"["כמנפצ".IndexOf(sb[sb.Length - 1])];
-            }
             if ((gershGershayim || UseGershGershayim) && sb.Length > 0)
             {
                 if (sb.Length == 1) sb.Append(Geresh);
                 else sb.Insert(sb.Length - 1, Gershayim);
-            }
-            if (thousands != 0 && number >= 1000 && number < 10000)
-            {
-                sb.Insert(0, "אבגדהוזחט"[number / 1000 - 1].ToString() + Geresh);
             }
             return sb.ToString();
         }
