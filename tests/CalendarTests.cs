@@ -325,11 +325,12 @@ namespace CustomCalendarControls.Tests
                 };
                 Func<Color[], Color, bool> has = (found, colour) => found.Any(c => c.ToArgb() == colour.ToArgb());
 
-                Assert.Equal(category.BackColorStart.ToArgb(), colours(8).Last().ToArgb());
-                Assert.True(has(colours(8), category.ForeColor));
-                Assert.True(has(colours(9), calendar.ColorTable.DayTextBold));
-                Assert.False(has(colours(9), category.BackColorStart));
-                Color[] plain = colours(16);
+                Color[] inCategory = colours(8), bold = colours(9), plain = colours(16);
+
+                Assert.Equal(category.BackColorStart.ToArgb(), inCategory.Last().ToArgb());
+                Assert.True(has(inCategory, category.ForeColor));
+                Assert.True(has(bold, calendar.ColorTable.DayTextBold));
+                Assert.False(has(bold, category.BackColorStart));
                 Assert.False(has(plain, category.BackColorStart) || has(plain, category.ForeColor) || has(plain, calendar.ColorTable.DayTextBold));
             }
         }
