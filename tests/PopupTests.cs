@@ -23,6 +23,7 @@ namespace CustomCalendarControls.Tests
             EngHebCalendar calendar = Ui.NewCalendar();
             DateLeap leap = OpenDateLeap(calendar);
             Assert.True(leap.Visible);
+            Assert.True(leap.ClientRectangle.Contains(Ui.Field<Button>(leap, "_ButtonClose").Bounds));
             Assert.Equal(calendar.SelectionStart, calendar.EngDatePicker.Date);
             Assert.Equal(calendar.SelectionStart, calendar.HebDatePicker.Date);
 

@@ -61,7 +61,6 @@ namespace CustomCalendarControls
             this.ButtonClose.Name = "ButtonClose";
             this.ButtonClose.TabIndex = 0;
             this.ButtonClose.Size = new Size(29, 25);
-            this.ButtonClose.Location = new Point(this.Width - (this.ButtonClose.Width + 12), 1);
             this.ButtonClose.UseVisualStyleBackColor = false;
             // 
             // ButtonToday
@@ -72,7 +71,6 @@ namespace CustomCalendarControls
             this.ButtonToday.Name = "ButtonToday";
             this.ButtonToday.Text = "Today - היום";
             this.ButtonToday.Size = new Size(50, 30);
-            this.ButtonToday.Location = new Point(Convert.ToInt32(Math.Round((this.Width - this.ButtonToday.Width - 0) / 2.0)), this.Height - 30);
             this.ButtonToday.UseVisualStyleBackColor = false;
             // 
             // cbYomTovList
@@ -141,6 +139,8 @@ namespace CustomCalendarControls
             this.MaximumSize = new System.Drawing.Size(187, 450);
             this.MinimizeBox = false;
             this.MinimumSize = new System.Drawing.Size(187, 450);
+            this.ButtonClose.Location = new Point(this.Width - (this.ButtonClose.Width + 12), 1);
+            this.ButtonToday.Location = new Point(Convert.ToInt32(Math.Round((this.Width - this.ButtonToday.Width - 0) / 2.0)), this.Height - 30);
             this.Name = "DateLeap";
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.ResumeLayout(false);

@@ -347,7 +347,7 @@ namespace CustomCalendarControls
                 this.EndUpdate();
             }
         }
-        bool ShouldSerializefonteng()
+        bool ShouldSerializeFontEng()
         {
             if (FontEng.Name == "Segoe UI" & FontEng.Size == 8f & FontEng.Style == 0)
                 return false;

@@ -306,10 +306,11 @@ namespace CustomCalendarControls
 
             string calMonthFirst;
 
-            // The Hebrew month shows a range only when the formatted names differ. The year, by
+            // The Hebrew month spans from the first visible date to the last, and shows a range
+            // only when the formatted names differ. The year, by
             // contrast, always comes from the last visible date.
-            calMonthFirst = (monthCal.HDF.FormatMonth(calFirstDate.Date) == monthCal.HDF.FormatMonth(calLastDate.Date)) ?
-                monthCal.HDF.FormatMonth(calFirstDate.Date) : monthCal.HDF.FormatMonth(calFirstDate.Date) + " - " + monthCal.HDF.FormatMonth(calLastDate.Date);
+            calMonthFirst = (monthCal.HDF.FormatMonth(calFirstDateHeb.Date) == monthCal.HDF.FormatMonth(calLastDate.Date)) ?
+                monthCal.HDF.FormatMonth(calFirstDateHeb.Date) : monthCal.HDF.FormatMonth(calFirstDateHeb.Date) + " - " + monthCal.HDF.FormatMonth(calLastDate.Date);
 
 
 
@@ -507,7 +508,7 @@ namespace CustomCalendarControls
                 Color colorArrow = monthCal.RightButtonState == MonthCalendarButtonState.Normal ? MonthCalendarAbstractRenderer.GetGrayColor(monthCal.Enabled, ct.HeaderArrow) : ct.HeaderActiveArrow;
                 if (monthCal.RightButtonState != MonthCalendarButtonState.Normal)
                     arrowRight = new Point[]{
-                        new Point(right, arrowDist  + arrowSize),
+                        new Point(right, arrowDist  + arrowSize+1),
                         new Point(right - arrowSize-1, arrowDist),
                         new Point(right - arrowSize-1, arrowDist + arrowSize * 2+2),
                         new Point(right, arrowDist  + arrowSize+1)

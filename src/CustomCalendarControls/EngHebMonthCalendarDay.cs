@@ -384,7 +384,9 @@ namespace CustomCalendarControls
             Rectangle newBounds = this.Bounds;
             newBounds.Width -= 6;
             newBounds.X += 3;
-            Size checkSize = TextRenderer.MeasureText("some text", new Font(this.ParentCalendar.FontEng.FontFamily, this.ParentCalendar.FontEng.SizeInPoints - 1.0f, FontStyle.Regular));
+            Size checkSize;
+            using (var SizeFont = new Font(this.ParentCalendar.FontEng.FontFamily, this.ParentCalendar.FontEng.SizeInPoints - 1.0f, FontStyle.Regular))
+                checkSize = TextRenderer.MeasureText("some text", SizeFont);
             newBounds.Y = this.Bounds.Bottom - 2 - checkSize.Height;
             newBounds.Height = checkSize.Height;
             this.USHolidayBoundsField = newBounds;
