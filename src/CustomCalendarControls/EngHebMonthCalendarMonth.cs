@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 namespace CustomCalendarControls
 {
@@ -14,7 +13,7 @@ namespace CustomCalendarControls
 	public class EngHebMonthCalendarMonth : MonthCalendarMonth
 	{
 		private EngHebCalendar _MonthCalendar;
-		public EngHebMonthCalendarMonth(object monthCal, DateTime date) : base(RuntimeHelpers.GetObjectValue(monthCal), date)
+		public EngHebMonthCalendarMonth(object monthCal, DateTime date) : base(monthCal, date)
 		{
 		}
 		/// <summary>
@@ -24,96 +23,96 @@ namespace CustomCalendarControls
 		/// </summary>
 		public override void FinshNew(object monthCal, DateTime date)
 		{
-			MonthCalendarDate date2 = new MonthCalendarDate((Calendar)NewLateBinding.LateGet(monthCal, null, "CultureCalendar", new object[0], null, null, null), date).FirstOfMonth.GetFirstDayInWeek((ICustomFormatProvider)NewLateBinding.LateGet(monthCal, null, "FormatProvider", new object[0], null, null, null));
-			List<EngHebMonthCalendarDay> list = new List<EngHebMonthCalendarDay>();
-			List<MonthCalendarWeek> list2 = new List<MonthCalendarWeek>();
-			int daysInWeek;
+			MonthCalendarDate gridDate = new MonthCalendarDate((Calendar)NewLateBinding.LateGet(monthCal, null, "CultureCalendar", new object[0], null, null, null), date).FirstOfMonth.GetFirstDayInWeek((ICustomFormatProvider)NewLateBinding.LateGet(monthCal, null, "FormatProvider", new object[0], null, null, null));
+			List<EngHebMonthCalendarDay> days = new List<EngHebMonthCalendarDay>();
+			List<MonthCalendarWeek> weeks = new List<MonthCalendarWeek>();
+			int weekStartOffset;
 			checked
 			{
 				// Counts days from the grid's start until the calendar's FirstDayOfWeek is
 				// reached, giving the offset that shifts the loop bounds and row starts.
-				for (daysInWeek = 0; date2.AddDays(daysInWeek).DayOfWeek != this.MonthCalendar.FormatProvider.FirstDayOfWeek; daysInWeek++)
+				for (weekStartOffset = 0; gridDate.AddDays(weekStartOffset).DayOfWeek != this.MonthCalendar.FormatProvider.FirstDayOfWeek; weekStartOffset++)
 				{
 				}
 			}
 			unchecked
 			{
-				// Row starts fall where (num2 - num) is a multiple of 7; with an offset of 3, num
-				// is 5, so rows start at num2 = 3, 12, 19 and so on.
-				int num = ((daysInWeek != 0) ? (8 - daysInWeek) : 0);
-				int num2 = daysInWeek;
+				// Row starts fall where (cell - rowPhase) is a multiple of 7; with an offset of 3,
+				// rowPhase is 5, so rows start at cell = 3, 12, 19 and so on.
+				int rowPhase = ((weekStartOffset != 0) ? (8 - weekStartOffset) : 0);
+				int cell = weekStartOffset;
 				// A full grid is 42 cells, six rows of seven.
-				int num3 = 42;
-				int num4 = 0;
+				int cellCount = 42;
+				int daysInMonth = 0;
 				if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(monthCal, null, "useRemoveEmptyRows", new object[0], null, null, null), true, false))
 				{
 					checked
 					{
 						// Five rows by default when empty rows are removed; a long month that
 						// starts late in the week needs the sixth.
-						num3 = 35;
+						cellCount = 35;
 					}
 					if (!(string.CompareOrdinal(NewLateBinding.LateGet(monthCal, null, "cultureCalendarField", new object[0], null, null, null).GetType().Name, "HebrewCalendar") != 0))
 					{
 						JewishCalendar jewishCalendar = new JewishCalendar();
 						// Stays 0 for any other calendar type, so neither six-row rule below
 						// applies.
-						num4 = jewishCalendar.GetJewishDaysInMonth(date);
+						daysInMonth = jewishCalendar.GetJewishDaysInMonth(date);
 					}
 					else if (!(string.CompareOrdinal(NewLateBinding.LateGet(monthCal, null, "cultureCalendarField", new object[0], null, null, null).GetType().Name, "GregorianCalendar") != 0))
 					{
 						GregorianCalendar gregorianCalendar = new GregorianCalendar();
-						num4 = gregorianCalendar.GetDaysInMonth(date.Year, date.Month);
+						daysInMonth = gregorianCalendar.GetDaysInMonth(date.Year, date.Month);
 					}
 					// A 30-day month starting on Saturday spills into a sixth row.
-					if (num4 == 30 & date.DayOfWeek == DayOfWeek.Saturday)
+					if (daysInMonth == 30 & date.DayOfWeek == DayOfWeek.Saturday)
 					{
-						num3 = 42;
+						cellCount = 42;
 					}
 					// A 31-day month starting on Friday or Saturday (DayOfWeek 5 or 6) spills into
 					// a sixth row.
-					if ((num4 == 31) & ((int)date.DayOfWeek >= 5))
+					if ((daysInMonth == 31) & ((int)date.DayOfWeek >= 5))
 					{
-						num3 = 42;
+						cellCount = 42;
 					}
 					// The row count given to the control must match the cell count used below, 6
 					// for 42 and 5 for 35.
-					NewLateBinding.LateSet(monthCal, null, "DaysRows", new object[1] { checked((num3 == 42) ? 6 : 5) }, null, null);
+					NewLateBinding.LateSet(monthCal, null, "DaysRows", new object[1] { checked((cellCount == 42) ? 6 : 5) }, null, null);
 				}
-				while (num2 < num3 + daysInWeek)
+				while (cell < cellCount + weekStartOffset)
 				{
-					EngHebMonthCalendarDay engHebMonthCalendarDay = new EngHebMonthCalendarDay(this, date2.Date);
-					list.Add(engHebMonthCalendarDay);
+					EngHebMonthCalendarDay engHebMonthCalendarDay = new EngHebMonthCalendarDay(this, gridDate.Date);
+					days.Add(engHebMonthCalendarDay);
 					if (engHebMonthCalendarDay.Visible)
 					{
 						// MinValue marks the first visible date as still unset, so only the
 						// earliest visible day is kept.
 						if (DateTime.Compare(firstVisibleDateField, DateTime.MinValue) == 0)
 						{
-							firstVisibleDateField = date2.Date;
+							firstVisibleDateField = gridDate.Date;
 						}
 						if (!engHebMonthCalendarDay.TrailingDate)
 						{
-							lastVisibleDateField = date2.Date;
+							lastVisibleDateField = gridDate.Date;
 						}
 					}
-					if (num2 == daysInWeek || (num2 - num) % 7 == 0)
+					if (cell == weekStartOffset || (cell - rowPhase) % 7 == 0)
 					{
-						DateTime date3 = date2.GetEndDateOfWeek((ICustomFormatProvider)NewLateBinding.LateGet(monthCal, null, "FormatProvider", new object[0], null, null, null)).Date;
-						int weekOfYear = DateMethods.GetWeekOfYear((CultureInfo)NewLateBinding.LateGet(monthCal, null, "Culture", new object[0], null, null, null), (Calendar)NewLateBinding.LateGet(monthCal, null, "CultureCalendar", new object[0], null, null, null), date3);
-						list2.Add(new MonthCalendarWeek(this, weekOfYear, date2.Date, date3));
+						DateTime weekEnd = gridDate.GetEndDateOfWeek((ICustomFormatProvider)NewLateBinding.LateGet(monthCal, null, "FormatProvider", new object[0], null, null, null)).Date;
+						int weekOfYear = DateMethods.GetWeekOfYear((CultureInfo)NewLateBinding.LateGet(monthCal, null, "Culture", new object[0], null, null, null), (Calendar)NewLateBinding.LateGet(monthCal, null, "CultureCalendar", new object[0], null, null, null), weekEnd);
+						weeks.Add(new MonthCalendarWeek(this, weekOfYear, gridDate.Date, weekEnd));
 					}
 					// Stops at the calendar's last supported date, since stepping past it would
 					// throw; the grid is then left short.
-					if (Operators.ConditionalCompareObjectEqual(date2.Date, NewLateBinding.LateGet(NewLateBinding.LateGet(NewLateBinding.LateGet(monthCal, null, "CultureCalendar", new object[0], null, null, null), null, "MaxSupportedDateTime", new object[0], null, null, null), null, "Date", new object[0], null, null, null), false))
+					if (Operators.ConditionalCompareObjectEqual(gridDate.Date, NewLateBinding.LateGet(NewLateBinding.LateGet(NewLateBinding.LateGet(monthCal, null, "CultureCalendar", new object[0], null, null, null), null, "MaxSupportedDateTime", new object[0], null, null, null), null, "Date", new object[0], null, null, null), false))
 					{
 						break;
 					}
-					num2++;
-					date2 = date2.AddDays(1);
+					cell++;
+					gridDate = gridDate.AddDays(1);
 				}
-				Days = list.ToArray();
-				Weeks = list2.ToArray();
+				Days = days.ToArray();
+				Weeks = weeks.ToArray();
 			}
 		}
 		public override MonthCalendarHitTest HitTest(Point loc)
@@ -122,22 +121,22 @@ namespace CustomCalendarControls
 			{
 				// When the month and the first visible date fall in different eras, the title
 				// reports the first visible date so its era is the one shown.
-				DateTime value = ((!object.Equals(this.MonthCalendar.CultureCalendar.GetEra(Date), this.MonthCalendar.CultureCalendar.GetEra(firstVisibleDateField))) ? firstVisibleDateField : Date);
+				DateTime titleDate = ((!object.Equals(this.MonthCalendar.CultureCalendar.GetEra(Date), this.MonthCalendar.CultureCalendar.GetEra(firstVisibleDateField))) ? firstVisibleDateField : Date);
 				if (TitleMonthBounds.Contains(loc))
 				{
-					return new MonthCalendarHitTest(value, MonthCalendarHitType.MonthName, TitleMonthBounds, TitleBounds);
+					return new MonthCalendarHitTest(titleDate, MonthCalendarHitType.MonthName, TitleMonthBounds, TitleBounds);
 				}
 				if (TitleYearBounds.Contains(loc))
 				{
-					return new MonthCalendarHitTest(value, MonthCalendarHitType.MonthYear, TitleYearBounds, TitleBounds);
+					return new MonthCalendarHitTest(titleDate, MonthCalendarHitType.MonthYear, TitleYearBounds, TitleBounds);
 				}
 				if (HebTitleMonthBounds.Contains(loc))
 				{
-					return new MonthCalendarHitTest(value, MonthCalendarHitType.HebMonthName, HebTitleMonthBounds, TitleBounds);
+					return new MonthCalendarHitTest(titleDate, MonthCalendarHitType.HebMonthName, HebTitleMonthBounds, TitleBounds);
 				}
 				if (HebTitleYearBounds.Contains(loc))
 				{
-					return new MonthCalendarHitTest(value, MonthCalendarHitType.HebMonthYear, HebTitleYearBounds, TitleBounds);
+					return new MonthCalendarHitTest(titleDate, MonthCalendarHitType.HebMonthYear, HebTitleYearBounds, TitleBounds);
 				}
 				// A click in the title outside every named part counts as the header as a whole.
 				return new MonthCalendarHitTest(Date, MonthCalendarHitType.Header, TitleBounds);
@@ -174,20 +173,20 @@ namespace CustomCalendarControls
 				int width = MonthCalendar.DaySize.Width;
 				Rectangle bounds = DayNamesBounds;
 				bounds.Width = width;
-				int num = 0;
+				int column = 0;
 				do
 				{
 					if (bounds.Contains(loc))
 					{
-						return new MonthCalendarHitTest(Days[num].Date, MonthCalendarHitType.DayName, bounds);
+						return new MonthCalendarHitTest(Days[column].Date, MonthCalendarHitType.DayName, bounds);
 					}
 					checked
 					{
 						bounds.X += width;
-						num++;
+						column++;
 					}
 				}
-				while (num <= 6);
+				while (column <= 6);
 			}
 			return MonthCalendarHitTest.Empty;
 		}
