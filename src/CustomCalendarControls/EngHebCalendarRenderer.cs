@@ -24,42 +24,40 @@ namespace CustomCalendarControls
         }
         public override void DrawDayHeader(System.Drawing.Graphics g, System.Drawing.Rectangle rect)
         {
-            int fh = monthCal.DaySize.Width;
-            if (!CheckParams(g, rect) || !(fh > 0)) return;
-            System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-            System.Collections.Generic.List<string> list2 = new System.Collections.Generic.List<string>();
-            list = monthCal.EngHebGetDayNames("Eng");
-            list2 = monthCal.EngHebGetDayNames(monthCal.UseYiddishDaysNames ? "Yid" : "Heb");
+            int dayWidth = monthCal.DaySize.Width;
+            if (!CheckParams(g, rect) || !(dayWidth > 0)) return;
+            List<string> engNames = monthCal.EngHebGetDayNames("Eng");
+            List<string> hebNames = monthCal.EngHebGetDayNames(monthCal.UseYiddishDaysNames ? "Yid" : "Heb");
             if (monthCal.UseRTL)
-            { list.Reverse(); list2.Reverse(); }
+            { engNames.Reverse(); hebNames.Reverse(); }
 
             Rectangle xr = rect;
-            xr.Width = fh;
+            xr.Width = dayWidth;
             xr.Y -= xr.Height / 4;
             xr.Y += 1;
             xr.X += 2;
             TextFormatFlags tf;
 
             tf = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
-            list2.ForEach(day =>
+            hebNames.ForEach(day =>
             {
                 TextRenderer.DrawText(g, day, monthCal.DayHeaderFont, new Rectangle(xr.X, xr.Y, xr.Width, xr.Height), ColorTable.DayHeaderText, tf);
-                xr.X += fh;
+                xr.X += dayWidth;
             });
             xr = rect;
-            xr.Width = fh;
+            xr.Width = dayWidth;
             xr.Y += xr.Height / 2 - xr.Height / 4;
             xr.X += 2;
 
-            list.ForEach(day =>
+            engNames.ForEach(day =>
             {
                 TextRenderer.DrawText(g, day, monthCal.DayHeaderFontEng, new Rectangle(xr.X, xr.Y, xr.Width, xr.Height), ColorTable.DayHeaderTextEng, tf);
-                xr.X += fh;
+                xr.X += dayWidth;
             });
             if (monthCal.UseDayBorder & ColorTable.DayBorder != Color.Empty)
             {
                 xr = rect;
-                xr.Width = fh;
+                xr.Width = dayWidth;
                 xr.Height -= 1;
                 xr.Width -= 1;
 
@@ -69,7 +67,7 @@ namespace CustomCalendarControls
                     for (int i = 1; i <= 7; i++)
                     {
                         g.DrawRectangle(pt, xr);
-                        xr.X += fh;
+                        xr.X += dayWidth;
                     }
                 }
                 using (Pen pt = new Pen(ColorTable.BackgroundParentform))
@@ -93,26 +91,26 @@ namespace CustomCalendarControls
         public override void DrawDayHeaderBackground(System.Drawing.Graphics g, MonthCalendarMonth month)
         {
             if (!CheckParams(g, month.DayNamesBounds)) return;
-            float fh = monthCal.DaySize.Width;
-            Rectangle list = month.DayNamesBounds;
-            list.Height = list.Height / 2 + 1;
+            float dayWidth = monthCal.DaySize.Width;
+            Rectangle bounds = month.DayNamesBounds;
+            bounds.Height = bounds.Height / 2 + 1;
             if (monthCal.UseDayBorder & ColorTable.DayBorder != Color.Empty)
 
-                MonthCalendarAbstractRenderer.FillBackground(g, list, ColorTable.BackgroundParentform, ColorTable.BackgroundParentform, ColorTable.DayHeaderGradientMode);
-            list.Width = (int)(fh);
+                MonthCalendarAbstractRenderer.FillBackground(g, bounds, ColorTable.BackgroundParentform, ColorTable.BackgroundParentform, ColorTable.DayHeaderGradientMode);
+            bounds.Width = (int)(dayWidth);
             using (var sb = new SolidBrush(ColorTable.DayHeaderGradientBegin))
             {
                 for (int i = 1; i <= 7; i++)
                 {
-                    int radius = (int)Math.Round(Math.Min(list.Width, list.Height) / 2.0);
-                    g.FillRoundedRectangle(sb, list, radius, RectangleEdgeFilter.TopAll);
-                    list.X += (int)(fh);
+                    int radius = (int)Math.Round(Math.Min(bounds.Width, bounds.Height) / 2.0);
+                    g.FillRoundedRectangle(sb, bounds, radius, RectangleEdgeFilter.TopAll);
+                    bounds.X += (int)(dayWidth);
                 }
             }
-            list = month.DayNamesBounds;
-            list.Y += list.Height / 2 + 1;
-            list.Height = list.Height / 2 - 1;
-            MonthCalendarAbstractRenderer.FillBackground(g, list, ColorTable.DayHeaderEng, ColorTable.DayHeaderEng, ColorTable.DayHeaderGradientMode);
+            bounds = month.DayNamesBounds;
+            bounds.Y += bounds.Height / 2 + 1;
+            bounds.Height = bounds.Height / 2 - 1;
+            MonthCalendarAbstractRenderer.FillBackground(g, bounds, ColorTable.DayHeaderEng, ColorTable.DayHeaderEng, ColorTable.DayHeaderGradientMode);
         }
         public override void DrawDay(System.Drawing.Graphics g, MonthCalendarDay day)
         {
@@ -304,12 +302,12 @@ namespace CustomCalendarControls
                 else calMonthFirstEng = (monthCal.UseShortEngMonthHeader ? monthCal.EngformatProvider.GetAbbreviatedMonthName(calFirstDate.Year, calFirstDate.Month) : monthCal.EngformatProvider.GetMonthName(calFirstDate.Year, calFirstDate.Month)) + " - " +
                         (monthCal.UseShortEngMonthHeader ? monthCal.EngformatProvider.GetAbbreviatedMonthName(calLastDate.Year, calLastDate.Month) : monthCal.EngformatProvider.GetMonthName(calLastDate.Year, calLastDate.Month));
 
-            string calMonthFirst;
+            string calMonthHeb;
 
             // The Hebrew month spans from the first visible date to the last, and shows a range
             // only when the formatted names differ. The year, by
             // contrast, always comes from the last visible date.
-            calMonthFirst = (monthCal.HDF.FormatMonth(calFirstDateHeb.Date) == monthCal.HDF.FormatMonth(calLastDate.Date)) ?
+            calMonthHeb = (monthCal.HDF.FormatMonth(calFirstDateHeb.Date) == monthCal.HDF.FormatMonth(calLastDate.Date)) ?
                 monthCal.HDF.FormatMonth(calFirstDateHeb.Date) : monthCal.HDF.FormatMonth(calFirstDateHeb.Date) + " - " + monthCal.HDF.FormatMonth(calLastDate.Date);
 
 
@@ -327,13 +325,13 @@ namespace CustomCalendarControls
 
             Size sizeCalMonthFirstEng = TextRenderer.MeasureText(calMonthFirstEng, fontAllBold);
             Size sizeCalYearEng = TextRenderer.MeasureText(Convert.ToString(calyear), fontAllBold);
-            Size sizesomething = TextRenderer.MeasureText(calMonthFirst, fontAllBold);
-            Size sizesomethingyear = TextRenderer.MeasureText(calYearHeb, fontAllBold);
+            Size sizeCalMonthHeb = TextRenderer.MeasureText(calMonthHeb, fontAllBold);
+            Size sizeCalYearHeb = TextRenderer.MeasureText(calYearHeb, fontAllBold);
 
 
             // All four title items share one line height, the tallest of the four measurements, so
             // they line up on a common top edge.
-            int captionLineHigh = Math.Max(Math.Max(sizeCalMonthFirstEng.Height, sizeCalYearEng.Height), Math.Max(sizesomething.Height, sizesomethingyear.Height));
+            int captionLineHigh = Math.Max(Math.Max(sizeCalMonthFirstEng.Height, sizeCalYearEng.Height), Math.Max(sizeCalMonthHeb.Height, sizeCalYearHeb.Height));
 
             int left = titleBounds.X + 6;
             int right = titleBounds.Right - 6;
@@ -366,15 +364,15 @@ namespace CustomCalendarControls
             // sits rightmost depends on the naming language.
             if (monthCal.UseHebrewNamesYomTovParsha)
             {
-                caption_x_Heb = caption_x_Heb - sizesomething.Width;
-                calMonth.HebTitleMonthBounds = new Rectangle(caption_x_Heb, captionTextY, sizesomething.Width + 1, captionLineHigh + 1);
-                calMonth.HebTitleYearBounds = new Rectangle(caption_x_Heb - sizesomethingyear.Width, captionTextY, sizesomethingyear.Width + 1, captionLineHigh + 1);
+                caption_x_Heb = caption_x_Heb - sizeCalMonthHeb.Width;
+                calMonth.HebTitleMonthBounds = new Rectangle(caption_x_Heb, captionTextY, sizeCalMonthHeb.Width + 1, captionLineHigh + 1);
+                calMonth.HebTitleYearBounds = new Rectangle(caption_x_Heb - sizeCalYearHeb.Width, captionTextY, sizeCalYearHeb.Width + 1, captionLineHigh + 1);
             }
             else
             {
-                caption_x_Heb = caption_x_Heb - sizesomethingyear.Width;
-                calMonth.HebTitleYearBounds = new Rectangle(caption_x_Heb, captionTextY, sizesomethingyear.Width + 1, captionLineHigh + 1);
-                calMonth.HebTitleMonthBounds = new Rectangle(caption_x_Heb - sizesomething.Width, captionTextY, sizesomething.Width + 1, captionLineHigh + 1);
+                caption_x_Heb = caption_x_Heb - sizeCalYearHeb.Width;
+                calMonth.HebTitleYearBounds = new Rectangle(caption_x_Heb, captionTextY, sizeCalYearHeb.Width + 1, captionLineHigh + 1);
+                calMonth.HebTitleMonthBounds = new Rectangle(caption_x_Heb - sizeCalMonthHeb.Width, captionTextY, sizeCalMonthHeb.Width + 1, captionLineHigh + 1);
             }
 
             MonthCalendarColorTable ct = ColorTable;
@@ -459,7 +457,7 @@ namespace CustomCalendarControls
             TextRenderer.DrawText(g, calMonthFirstEng, fontMonthName, captionMonthBounds, colorMonthName, tf);
             TextRenderer.DrawText(g, Convert.ToString(calyear), fontYear, captionYearBounds, colorYear, tf);
             tf = TextFormatFlags.VerticalCenter | TextFormatFlags.Right;
-            TextRenderer.DrawText(g, calMonthFirst, fontMonthNameHeb, calHebMonth, colorMonthNameHeb, tf);
+            TextRenderer.DrawText(g, calMonthHeb, fontMonthNameHeb, calHebMonth, colorMonthNameHeb, tf);
             TextRenderer.DrawText(g, calYearHeb, fontYearNameHeb, calHebYear, colorYearHeb, tf);
             fontAllBold.Dispose();
             Point[] arrowLeft = new Point[]{
