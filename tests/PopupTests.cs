@@ -92,7 +92,7 @@ namespace CustomCalendarControls.Tests
             Assert.True(day.UserTextHasEllipsis());
 
             Ui.Call(calendar, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, day.UserTextBounds().X + 2, day.UserTextBounds().Y + 2, 0));
-            CustomToolTip.Form tip = Ui.Field<CustomToolTip.Form>(day, "CustomToolTipCombinedInfo");
+            CustomToolTip.Form tip = Ui.Field<CustomToolTip.Form>(day, "CustomToolTipUserText");
             Assert.True(tip.Visible);
             Assert.True(tip.Height > day.UserTextBounds().Height);
 

@@ -12,9 +12,9 @@ namespace CustomCalendarControls
 
         public DrawDayEventArgs DrawDayEventArgs;
 
-        private CustomToolTip.Form CustomToolTipCombinedInfo;
-
         private CustomToolTip.Form CustomToolTipUserText;
+
+        private CustomToolTip.Form CustomToolTipCombinedInfo;
 
         private CustomToolTip.Form CustomToolTipUSHoliday;
 
@@ -465,9 +465,9 @@ namespace CustomCalendarControls
             newBounds.Y = this.YomTovNotAssurBemelachaBounds(Reset: false).Bottom;
             newBounds.Width -= 6;
             newBounds.X += 3;
-            int z1 = this.YomTovNotAssurBemelachaBounds(Reset: false).Bottom - this.Bounds.Y;
-            int z2 = this.Bounds.Height - z1;
-            newBounds.Height = z2 - this.USHolidayBounds().Height - 2;
+            int usedHeight = this.YomTovNotAssurBemelachaBounds(Reset: false).Bottom - this.Bounds.Y;
+            int remainingHeight = this.Bounds.Height - usedHeight;
+            newBounds.Height = remainingHeight - this.USHolidayBounds().Height - 2;
             int MoveOver = this.MoveOverForIcons(newBounds);
             newBounds.X += MoveOver;
             newBounds.Width -= MoveOver;
@@ -503,13 +503,13 @@ namespace CustomCalendarControls
             var returnValue = default(Rectangle);
             if (!returnValue.IsEmpty && !Reset) return returnValue;
             Rectangle calcBounds = this.ExtraSpaceBounds(Reset: false);
-            Rectangle ExtraSpaceBoundsField = calcBounds;
+            Rectangle extraSpace = calcBounds;
             Size combinedInfoSize = this.CombinedInfoSize(Reset: false);
             if (Operators.CompareString(this.DrawDayEventArgs.UserText, "", TextCompare: false) != 0)
             {
-                if (combinedInfoSize.Height > ExtraSpaceBoundsField.Height / 2.0)
+                if (combinedInfoSize.Height > extraSpace.Height / 2.0)
                 {
-                    calcBounds.Height = (int)Math.Round(ExtraSpaceBoundsField.Height / 2.0);
+                    calcBounds.Height = (int)Math.Round(extraSpace.Height / 2.0);
                     if (Regex.Matches(this.CombinedInfo(Reset: false), "\r").Count > 1)
                         calcBounds.Height = (int)Math.Round(calcBounds.Height - (this.ParentCalendar.UseHebrewNamesYomTovParsha ? this.ParentCalendar.Font.SizeInPoints - 2.0f : this.ParentCalendar.FontEng.SizeInPoints - 1.0f));
                 }
@@ -520,8 +520,8 @@ namespace CustomCalendarControls
             }
             else
             {
-                if (combinedInfoSize.Height > ExtraSpaceBoundsField.Height)
-                    calcBounds.Height = ExtraSpaceBoundsField.Height;
+                if (combinedInfoSize.Height > extraSpace.Height)
+                    calcBounds.Height = extraSpace.Height;
                 else
                 {
                     calcBounds.Height = combinedInfoSize.Height;
@@ -659,8 +659,8 @@ namespace CustomCalendarControls
                     {
                         var re = new Regex(@"(.{10}\s)");
                         string UserTextWithReturns = re.Replace(this.DrawDayEventArgs.UserText, "$1" + "\r\n");
-                        if (this.CustomToolTipCombinedInfo is object)
-                            this.CustomToolTipCombinedInfo.Dispose();
+                        if (this.CustomToolTipUserText is object)
+                            this.CustomToolTipUserText.Dispose();
                         CustomToolTip.Form.Alignment TopAlignment;
                         Point TTLocation;
                         if (!this.UserTextIsEng())
@@ -686,7 +686,7 @@ namespace CustomCalendarControls
                             FontStyle.Regular
                         ))
                         {
-                            this.CustomToolTipCombinedInfo = new CustomToolTip.Form("", UserTextWithReturns, "", null, TTLocation, TopAlignment,
+                            this.CustomToolTipUserText = new CustomToolTip.Form("", UserTextWithReturns, "", null, TTLocation, TopAlignment,
                                 this.UserTextIsEng() ? CustomToolTip.Form.Alignment.Left : CustomToolTip.Form.Alignment.Right, 0, 0, null,
                                 this.UserTextIsEng() ? MediumEngFont : SmallHebFont,
                                 null, CTTUserTextBackBrush, null, false, 3000, 60);
@@ -696,8 +696,8 @@ namespace CustomCalendarControls
                 else
                 {
                     this.ParentCalendar.OnHebEngDayMouseLeave(new DayMouseEventArgs(Date, this, DayMouseEventArgs.Daypart.UserText));
-                    if (this.CustomToolTipCombinedInfo is object)
-                        this.CustomToolTipCombinedInfo.DoClose();
+                    if (this.CustomToolTipUserText is object)
+                        this.CustomToolTipUserText.DoClose();
                 }
 
                 this.ParentCalendar.Refresh();
@@ -720,8 +720,8 @@ namespace CustomCalendarControls
                 {
                     if (this.CombinedInfoHasEllipsis())
                     {
-                        if (this.CustomToolTipUserText is object)
-                            this.CustomToolTipUserText.Dispose();
+                        if (this.CustomToolTipCombinedInfo is object)
+                            this.CustomToolTipCombinedInfo.Dispose();
                         CustomToolTip.Form.Alignment TopAlignment;
                         Point TTLocation;
                         if (this.ParentCalendar.UseHebrewNamesYomTovParsha)
@@ -747,7 +747,7 @@ namespace CustomCalendarControls
                             FontStyle.Regular
                         ))
                         {
-                            this.CustomToolTipUserText = new CustomToolTip.Form("", this.CombinedInfo(Reset: false), "", null, TTLocation, TopAlignment,
+                            this.CustomToolTipCombinedInfo = new CustomToolTip.Form("", this.CombinedInfo(Reset: false), "", null, TTLocation, TopAlignment,
                                 this.ParentCalendar.UseHebrewNamesYomTovParsha ? CustomToolTip.Form.Alignment.Right : CustomToolTip.Form.Alignment.Left, 0, 0, null,
                                 this.ParentCalendar.UseHebrewNamesYomTovParsha ? SmallHebFont : MediumEngFont,
                                 null, BlackBrush, null, false, 3000, 60);
@@ -756,8 +756,8 @@ namespace CustomCalendarControls
                 }
                 else
                 {
-                    if (this.CustomToolTipUserText is object)
-                        this.CustomToolTipUserText.DoClose();
+                    if (this.CustomToolTipCombinedInfo is object)
+                        this.CustomToolTipCombinedInfo.DoClose();
                 }
 
                 this.ParentCalendar.Refresh();
