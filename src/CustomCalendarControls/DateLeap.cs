@@ -225,13 +225,13 @@ namespace CustomCalendarControls
             ButtonClose.Location = new Point(this.Width - (ButtonClose.Width + 12), 1);
             ButtonToday.Location = new Point(Convert.ToInt32(Math.Round((this.Width - ButtonToday.Width - 0) / 2.0)), this.Height - 30);
             {
-                var withBlock = new System.Drawing.Rectangle();
-                withBlock.X = 2;
-                withBlock.Y = 0;
-                withBlock.Height = 30;
-                withBlock.Width = TextRenderer.MeasureText("Jump To - עבור אל", ParentCalendar.FooterFont).Width;
+                var titleBounds = new System.Drawing.Rectangle();
+                titleBounds.X = 2;
+                titleBounds.Y = 0;
+                titleBounds.Height = 30;
+                titleBounds.Width = TextRenderer.MeasureText("Jump To - עבור אל", ParentCalendar.FooterFont).Width;
                 TextFormatFlags f = TextFormatFlags.VerticalCenter;
-                TextRenderer.DrawText(e.Graphics, "Jump To - עבור אל", ParentCalendar.FooterFont, withBlock, Color.White, f);
+                TextRenderer.DrawText(e.Graphics, "Jump To - עבור אל", ParentCalendar.FooterFont, titleBounds, Color.White, f);
             }
 
             using (Pen p = new Pen(Color.Gray))
@@ -283,7 +283,7 @@ namespace CustomCalendarControls
             if (ChangedProgrammatically)
                 return;
             // Assumes a selected item exists; a null SelectedItem would throw here.
-            DateTime SDate = Convert.ToDateTime(((HebrewDateFormatter.HolidayandParsha)cbYomTovList.SelectedItem).EngDate);
+            DateTime SDate = ((HebrewDateFormatter.HolidayandParsha)cbYomTovList.SelectedItem).EngDate;
             // The selection is assigned only when it differs, which avoids an extra change
             // round-trip in the parent calendar.
             if (DateTime.Compare(ParentCalendar.SelectionStart, SDate) != 0)
@@ -297,7 +297,7 @@ namespace CustomCalendarControls
         {
             if (ChangedProgrammatically)
                 return;
-            DateTime SDate = Convert.ToDateTime(((HebrewDateFormatter.HolidayandParsha)cbParshaList.SelectedItem).EngDate);
+            DateTime SDate = ((HebrewDateFormatter.HolidayandParsha)cbParshaList.SelectedItem).EngDate;
             if (DateTime.Compare(ParentCalendar.SelectionStart, SDate) != 0)
             {
                 ParentCalendar.SelectionStart = SDate;
@@ -309,7 +309,7 @@ namespace CustomCalendarControls
         {
             if (ChangedProgrammatically)
                 return;
-            DateTime SDate = Convert.ToDateTime(((USHolidays.Holiday)cbUSHolidays.SelectedItem).HolidayDate);
+            DateTime SDate = ((USHolidays.Holiday)cbUSHolidays.SelectedItem).HolidayDate;
             if (DateTime.Compare(ParentCalendar.SelectionStart, SDate) != 0)
             {
                 ParentCalendar.SelectionStart = SDate;

@@ -863,8 +863,7 @@ namespace CustomCalendarControls
                 // by its own flag.
                 object DayStr = (UseHebrewLettersDays) ? HDF.FormatDayOfMonth(DateTime.Today) : (object)JC.GetDayOfMonth(DateTime.Today);
                 object YearStr = (UseHebrewLettersYear) ? HDF.GetNumtoHebrewLetter(JC.GetYear(TodayMonthCalenderDate.Date), 0, false, false) : (object)JC.GetYear(TodayMonthCalenderDate.Date);
-                object TodayDate = DayStr + " " + HDF.FormatMonth(DateTime.Today) + " " + YearStr;
-                return TodayDate.ToString();
+                return DayStr + " " + HDF.FormatMonth(DateTime.Today) + " " + YearStr;
             }
         }
         #endregion Goto/Today Buttons
@@ -877,18 +876,16 @@ namespace CustomCalendarControls
             int x = 0;
             int y = 0;
             int i = 0;
-            int width = this.calendarDimensionsField.Width;
-            int height = this.calendarDimensionsField.Height;
-            List<EngHebMonthCalendarMonth> nm = new List<EngHebMonthCalendarMonth>();
+            List<EngHebMonthCalendarMonth> newMonths = new List<EngHebMonthCalendarMonth>();
             MonthCalendarDate viewStartDate = new MonthCalendarDate(this.CultureCalendar, viewStartField);
-            if (viewStartDate.GetEndDateOfWeek(formatProviderField).Month != (int)viewStartDate.Month)
+            if (viewStartDate.GetEndDateOfWeek(formatProviderField).Month != viewStartDate.Month)
                 viewStartDate = viewStartDate.GetEndDateOfWeek(formatProviderField).FirstOfMonth;
             // Gives an Index of 0 and leaves i at 1.
-            nm.Add(new EngHebMonthCalendarMonth(this, viewStartDate.Date) { Location = new Point(x, y), Index = Math.Min(System.Threading.Interlocked.Increment(ref i), i - 1) });
-            if (nm.Count > 0)
+            newMonths.Add(new EngHebMonthCalendarMonth(this, viewStartDate.Date) { Location = new Point(x, y), Index = i++ });
+            if (newMonths.Count > 0)
             {
-                lastVisibleDate = nm[nm.Count - 1].LastVisibleDate;
-                months = nm.ToArray();
+                lastVisibleDate = newMonths[newMonths.Count - 1].LastVisibleDate;
+                months = newMonths.ToArray();
             }
 
 
@@ -907,16 +904,16 @@ namespace CustomCalendarControls
             // last layout; this can happen when the day rolls over.
             if (TodayButton.Width != TextWidth)
                 CalculateFooterSize();
-            Color backgroundcolor = ColorTable.DayHeaderText;
+            Color textColor = ColorTable.DayHeaderText;
             TextFormatFlags nf = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter; ;
             Rectangle heblocation = new Rectangle(Eng.Width, 0, Heb.Width, Heb.Height);
             Rectangle englocation = new Rectangle(0, 0, Eng.Width, Eng.Height);
             // The Hebrew text is drawn to the right of the English text, at an offset equal to the
             // English width.
             nf = TextFormatFlags.HorizontalCenter | TextFormatFlags.Right;
-            TextRenderer.DrawText(e.Graphics, day2, FooterFont, heblocation, backgroundcolor, nf);
+            TextRenderer.DrawText(e.Graphics, day2, FooterFont, heblocation, textColor, nf);
             nf = TextFormatFlags.HorizontalCenter;
-            TextRenderer.DrawText(e.Graphics, day1, FooterFont, englocation, backgroundcolor, nf);
+            TextRenderer.DrawText(e.Graphics, day1, FooterFont, englocation, textColor, nf);
         }
         private void TodayButtonMouseEnter(Object sender, EventArgs e)
         {
@@ -1044,7 +1041,7 @@ namespace CustomCalendarControls
                     item.Tag = index + "," + year;
                     // Gives the old index as localIndex and advances index; so index - 1 below is
                     // the month this item shows.
-                    int localIndex = Math.Min(System.Threading.Interlocked.Increment(ref index), index - 1);
+                    int localIndex = index++;
                     if (UseHebrewNamesforEngMonth)
                         monthName = hebFormatProvider.GetMonthName(year, localIndex);
                     else
@@ -1077,7 +1074,7 @@ namespace CustomCalendarControls
                     try
                     { 
                     item.Tag = index + "," + year;
-                    int localIndex = Math.Min(System.Threading.Interlocked.Increment(ref index), index - 1);
+                    int localIndex = index++;
 
                     // Item text is made from the first day of each Hebrew month, so in a leap year
                     // each Adar gets its own name.
@@ -1125,7 +1122,7 @@ namespace CustomCalendarControls
             year = Math.Max(1, year);
             foreach (ToolStripMenuItem item in HebyearMenuField.Items)
             {
-                item.Text = DateMethods.GetNumberString(year, null, false, UseHebrewLettersYear? true: false);
+                item.Text = DateMethods.GetNumberString(year, null, false, UseHebrewLettersYear);
                 // The month is carried in every year item's Tag, so picking a year keeps the
                 // month.
                 item.Tag = Month + "," + year;
