@@ -704,10 +704,8 @@ namespace CustomCalendarControls
                 return;
             inUpdate = true;
             System.Drawing.Size dayNumberSize = TextRenderer.MeasureText("59", Font);
-            var startDate = new MonthCalendarDate(CultureCalendar, viewStartField);
             var yearNumberSize = TextRenderer.MeasureText(viewStartField.ToString("yyyy"), headerFontField);
             var smallSize = new Size();
-            var bigSize = new Size();
             Size titleSize;
             if (UseHebrewNamesforEngMonth)
                 titleSize = TextRenderer.MeasureText(UseShortEngMonthHeader ? "אוק - נוב 2075" : "ספטמבר - אוקטובר 2075", HeaderFont);
@@ -742,11 +740,11 @@ namespace CustomCalendarControls
                         hebSize = TextRenderer.MeasureText(UseHebrewNamesYomTovParsha ? "כה אדר ב" : "30 Cheshvan", Hebfont);
                 }
             }
-            var dayNumberBoundWidth = new Size();
+            var dayNumberBoundSize = new Size();
             // One box must fit the Gregorian and Hebrew text side by side, plus 2 pixels between
             // them.
-            dayNumberBoundWidth.Width = smallSize.Width + hebSize.Width + 2;
-            dayNumberBoundWidth.Height = Math.Max(smallSize.Height, hebSize.Height);
+            dayNumberBoundSize.Width = smallSize.Width + hebSize.Width + 2;
+            dayNumberBoundSize.Height = Math.Max(smallSize.Height, hebSize.Height);
             // In preset mode the measured sizes are ignored, so text can be clipped.
             if (UseOnlyPreSetHeightWidth)
             {
@@ -757,10 +755,10 @@ namespace CustomCalendarControls
             {
                 // Otherwise the presets are the minimum. The height is 6.5 text lines (for example
                 // 14 px text gives 91) plus 10 pixels of padding, and never less than 12.
-                dayNumberBoundWidth.Width = Math.Max(DayWidthPreSet, dayNumberBoundWidth.Width);
-                dayWidth = Math.Max(12, dayNumberBoundWidth.Width);
-                dayNumberBoundWidth.Height= (int)Math.Round(Math.Max(DayHeightPreSet,(dayNumberBoundWidth.Height * 6.5)));
-                dayHeight = Math.Max(Math.Max(12, dayNumberSize.Height + 1), dayNumberBoundWidth.Height) + 10;
+                dayNumberBoundSize.Width = Math.Max(DayWidthPreSet, dayNumberBoundSize.Width);
+                dayWidth = Math.Max(12, dayNumberBoundSize.Width);
+                dayNumberBoundSize.Height= (int)Math.Round(Math.Max(DayHeightPreSet,(dayNumberBoundSize.Height * 6.5)));
+                dayHeight = Math.Max(Math.Max(12, dayNumberSize.Height + 1), dayNumberBoundSize.Height) + 10;
             }
             weekNumberWidth = showWeekHeaderField ? Math.Max(12, dayNumberSize.Width + 1) + 2 : 0;
 

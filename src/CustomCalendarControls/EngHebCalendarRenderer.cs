@@ -138,7 +138,6 @@ namespace CustomCalendarControls
             // otherwise DayTextBold. Non-bolded days fall through selected, hover, trailing and
             // plain text colours in that order.
             Color textColor = !boldDate ? (day.Selected ? ct.DaySelectedText : day.MouseOver ? ct.DayActiveText : day.TrailingDate ? ct.DayTrailingText : ct.DayText) : (!result.IsEmpty ? !(result.Category.ForeColor == Color.Empty) ? !(result.Category.ForeColor == Color.Transparent) ? result.Category.ForeColor : ct.DayTextBold : ct.DayTextBold : ct.DayTextBold);
-            bool today = DateTime.Compare(day.Date, DateTime.Today) == 0 | boldDate;
 
             Rectangle EngDay = engHebDay.EngDayBounds(false);
             Rectangle HebDay = engHebDay.HebDayBounds(false);
