@@ -69,9 +69,8 @@ namespace CustomCalendarControls
 					{
 						cellCount = 42;
 					}
-					// A 31-day month starting on Friday or Saturday (DayOfWeek 5 or 6) spills into
-					// a sixth row.
-					if ((daysInMonth == 31) & ((int)date.DayOfWeek >= 5))
+					// A 31-day month starting on Friday or Saturday spills into a sixth row.
+					if ((daysInMonth == 31) & (date.DayOfWeek >= DayOfWeek.Friday))
 					{
 						cellCount = 42;
 					}
